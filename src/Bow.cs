@@ -469,7 +469,7 @@ public class Bow : MonoBehaviour
                     break;
             case 6: GameObject.Find("Level6(Clone)/GameObject/Lev6").GetComponent<Animator>().enabled = status;
                     break;
-            case 7: GameObject.Find("Level7(Clone)/Table").GetComponent<rotating>().enabled = status;
+            case 7: GameObject.Find("Level7(Clone)/Table").GetComponent<RotateObject>().enabled = status;
                     break;
             case 8: GameObject.Find("Level8(Clone)/Britney1").GetComponent<Animator>().enabled = status;
                     GameObject.Find("Level8(Clone)/Britney2").GetComponent<Animator>().enabled = status;
@@ -491,7 +491,7 @@ public class Bow : MonoBehaviour
                      GameObject.Find("Level12(Clone)/Barrels").GetComponent<Animator>().enabled = status;
                      break;
             case 13: GameObject.Find("Level13(Clone)/GameObject/Lev6").GetComponent<Animator>().enabled = status;
-                     GameObject.Find("Level13(Clone)/Capsule/Sphere").GetComponent<rotating>().enabled = status;
+                     GameObject.Find("Level13(Clone)/Capsule/Sphere").GetComponent<RotateObject>().enabled = status;
                      break;
             case 14: GameObject.Find("Level14(Clone)/Britney").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level14(Clone)/DroneIn/drone5").GetComponent<Animator>().enabled = status;
@@ -537,12 +537,12 @@ public class Bow : MonoBehaviour
                      break;
             case 24: GameObject.Find("Level24(Clone)/ChairHolder/RestChair").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level24(Clone)/Para/Parachuterl").GetComponent<Animator>().enabled = status;
-                     GameObject.Find("Level24(Clone)/Sphere").GetComponent<rotating>().enabled = status;
+                     GameObject.Find("Level24(Clone)/Sphere").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level24(Clone)/SeeSawBig/Arm01").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level24(Clone)/SeeSawBig/Arm02").GetComponent<RotateObject>().enabled = status;
                      break;
             case 25: GameObject.Find("Level25(Clone)/GameObject/drone5").GetComponent<Animator>().enabled = status;
-                     GameObject.Find("Level25(Clone)/CylinderForCharacter/RotatingCylinder/CircularPlatform").GetComponent<rotating>().enabled = status;
+                     GameObject.Find("Level25(Clone)/CylinderForCharacter/RotatingCylinder/CircularPlatform").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level25(Clone)/CylinderForCharacter/RotatingCylinder/CircularPlatform/Britney").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level25(Clone)/CylinderForCharacter/RotatingCylinder/CircularPlatform/Britney1").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level25(Clone)/CylinderForCharacter/RotatingCylinder/CircularPlatform/Britney2").GetComponent<Animator>().enabled = status;
@@ -558,7 +558,7 @@ public class Bow : MonoBehaviour
                      GameObject.Find("Level27(Clone)/Britney/UniCycle").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level27(Clone)/Britney1").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level27(Clone)/Britney1/UniCycle").GetComponent<Animator>().enabled = status;
-                     GameObject.Find("Level27(Clone)/Table/Sphere").GetComponent<rotating>().enabled = status;
+                     GameObject.Find("Level27(Clone)/Table/Sphere").GetComponent<RotateObject>().enabled = status;
                      break;
             case 28: GameObject.Find("Level28(Clone)/SwingChair/ChairBase").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level28(Clone)/ShelfStand01/DoorOnly02").GetComponent<Animator>().enabled = status;
@@ -582,9 +582,9 @@ public class Bow : MonoBehaviour
                      GameObject.Find("Level30(Clone)/SlidingShelf02").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level30(Clone)/SeeSawBig/Arm01").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level30(Clone)/SeeSawBig/Arm02").GetComponent<RotateObject>().enabled = status;
-                     GameObject.Find("Level30(Clone)/Sphere").GetComponent<rotating>().enabled = status;
+                     GameObject.Find("Level30(Clone)/Sphere").GetComponent<RotateObject>().enabled = status;
                      break;
-            case 31: GameObject.Find("Level31(Clone)/Capsule/Sphere").GetComponent<rotating>().enabled = status;
+            case 31: GameObject.Find("Level31(Clone)/Capsule/Sphere").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level31(Clone)/DroneIn/Drone01").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level31(Clone)/Britney1").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level31(Clone)/Britney2").GetComponent<Animator>().enabled = status;
@@ -601,11 +601,11 @@ public class Bow : MonoBehaviour
                      GameObject.Find("Level33(Clone)/RotatingCylinder/CircularPlatform01").GetComponent<RotateObject>().enabled = status;
                      break;
             case 34: GameObject.Find("Level34(Clone)/SlidingOnAir/AirVeh").GetComponent<Animator>().enabled = status;
-                     GameObject.Find("Level34(Clone)/Sphere").GetComponent<rotating>().enabled = status;
+                     GameObject.Find("Level34(Clone)/Sphere").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level34(Clone)/SeeSawBig/Arm01").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level34(Clone)/SeeSawBig/Arm02").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level34(Clone)/GameObject/Vehicle").GetComponent<Animator>().enabled = status;
-                     GameObject.Find("Level34(Clone)/Capsule/Sphere").GetComponent<rotating>().enabled = status;
+                     GameObject.Find("Level34(Clone)/Capsule/Sphere").GetComponent<RotateObject>().enabled = status;
                      GameObject.Find("Level34(Clone)/Barrels").GetComponent<Animator>().enabled = status;
                      break;
             case 35: GameObject.Find("Level35(Clone)/Britney").GetComponent<Animator>().enabled = status;
@@ -634,7 +634,7 @@ public class Bow : MonoBehaviour
                      GameObject.Find("Level38(Clone)/Barrels").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level38(Clone)/SlidingOnAir/AirVeh").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level38(Clone)/SlidingOnAir/AirVeh/Rotate").GetComponent<Animator>().enabled = status;
-                     GameObject.Find("Level38(Clone)/Table/Sphere").GetComponent<rotating>().enabled = status;
+                     GameObject.Find("Level38(Clone)/Table/Sphere").GetComponent<RotateObject>().enabled = status;
                      break;
             case 39: GameObject.Find("Level39(Clone)/SetIn/set1").GetComponent<Animator>().enabled = status;
                      GameObject.Find("Level39(Clone)/Cubes").GetComponent<Animator>().enabled = status;
@@ -1854,6 +1854,7 @@ public class Bow : MonoBehaviour
 
     public void RateYes()
     {
+        PlayerPrefs.SetInt("UserClickedOnRateusStatus", 1);
         Application.OpenURL("market://details?id=com.jaltedex.appleshootergirl");
     }
 

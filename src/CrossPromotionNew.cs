@@ -31,7 +31,7 @@ public class CrossPromotionNew : MonoBehaviour
 	/// Shared by all icon coroutines; each overwrites it before building its button.
 	/// </summary>
 	Sprite s;
-	string ANDROID_JSON_URL = "https://promo.example/games/android/crosspromotion/newpromotion/gamepromotion.JSON";
+	public string ANDROID_JSON_URL = "https://promo.example/games/android/crosspromotion/newpromotion/gamepromotion.JSON";
 	string IOS_JSON_URL = "https://promo.example/games/ios/crosspromotion/newpromotion/gamepromotion.JSON";
 	public GameObject noAdsButton;
     
@@ -253,9 +253,8 @@ public class CrossPromotionNew : MonoBehaviour
 	public void NoAds ()
 	{
 		// Does nothing when no IAP instance exists.
-		if (InitialiseIAP.instance != null) {
-			InitialiseIAP.instance.AssignIAPNoADSButtonOnClickListener ();
-			InitialiseIAP.instance.NoAds ();
+		if (InApp_NoAds.instance != null) {
+			InApp_NoAds.instance.NoAds ();
 		}
 	}
 

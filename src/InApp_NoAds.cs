@@ -167,7 +167,8 @@ public class InApp_NoAds : MonoBehaviour
 	void purchaseSucceededEvent( GooglePurchase purchase ) {
 
         GoogleIAB.consumeProduct(purchase.productId);
-        Bow.BowInstance.psuccess = true;
+        if (Bow.BowInstance != null)
+            Bow.BowInstance.psuccess = true;
         switch (purchase.productId)
         {
             case "com.jaltedex.appleshootergirlnew.noads":

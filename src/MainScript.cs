@@ -16,7 +16,6 @@ public class MainScript : MonoBehaviour {
 	SettingButton,
 	noAdsButton,
 	unlockAllLevelsButton;
-	ReadAllPackages readPackages;
 
 	public bool SettingsOpen;
 
@@ -204,13 +203,11 @@ public class MainScript : MonoBehaviour {
 	{
 		Sound.Instance.ButtonClickSound ();
 		PurchasePanel.SetActive (true);
-		InitialiseIAP.instance.AssignIAPButtonOnClickListeners ();
 	}
 
 	public void NoAds ()
 	{
-		InitialiseIAP.instance.AssignIAPNoADSButtonOnClickListener ();
-		InitialiseIAP.instance.NoAds ();
+		InApp_NoAds.instance.NoAds ();
 	}
 	#endregion
 	public void Back ()

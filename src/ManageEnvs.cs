@@ -159,8 +159,7 @@ public class ManageEnvs : MonoBehaviour {
 
 	public void UnlockAllLevels ()
 	{
-		InitialiseIAP.instance.AssignIAPUnlockAllLevelsButtonOnClickListener ();
-		InitialiseIAP.instance.UnlockAllLevels ();
+		InApp_NoAds.instance.UnlockAllLevels ();
 	}
 
 	public void RefreshUnlockButtons ()

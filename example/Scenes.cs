@@ -1,0 +1,274 @@
+// The engine's own part: the scenes the scripts expect (0 the menu, 1 the level lists, 2 the
+// game) and the prefabs, holding just the objects the scripts look up or bind, named as the code
+// names them, with the public fields a scene would set. Art is left out.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+	/// <summary>The cross promotion's game list: a server on this machine.</summary>
+	public const string PromotionUrl = "http://127.0.0.1:8765/gamepromotion.JSON";
+
+	/// <summary>Starts afresh with the prefs of this file (none: in memory), builds scene 0 and runs a second.</summary>
+	public static void Start (string prefsFile = null)
+	{
+		Engine.Reset ();
+		if (prefsFile != null) PlayerPrefs.UseFile (prefsFile);
+		Engine.scenes [0] = Menu;
+		Engine.scenes [1] = LevelLists;
+		Engine.scenes [2] = Game;
+		Prefabs ();
+		Engine.Start ();
+		Engine.Run (1);
+	}
+
+	static GameObject Go (string name, GameObject parent = null, bool active = true, string tag = null)
+	{
+		var go = new GameObject (name);
+		if (tag != null) go.tag = tag;
+		if (parent != null) go.transform.SetParent (parent.transform);
+		go.activeSelf = active;
+		return go;
+	}
+
+	static T Add<T> (GameObject go, Action<T> set = null) where T : Component, new()
+	{
+		var c = go.AddComponent<T> ();
+		set?.Invoke (c);
+		return c;
+	}
+
+	static Text Label (string name, GameObject parent, string text = "", bool active = true) => Add<Text> (Go (name, parent, active), t => t.text = text);
+	static AudioSource Audio (string name, GameObject parent) => Add<AudioSource> (Go (name, parent), a => a.clip = new AudioClip { name = name });
+	static GameObject Animated (string name, GameObject parent, bool active = true) { var go = Go (name, parent, active); Add<GUIAnimations> (go); return go; }
+	static Material[] Skies () => new [] { new Material ("Sky1"), new Material ("Sky2"), new Material ("Sky3"), new Material ("Sky4") };
+
+	static void Sound ()
+	{
+		var go = Go ("Sound");
+		Add<Sound> (go, s => {
+			s.ButtonClick = Audio ("ButtonClick", go);
+			s.ArrowLeftSound = Audio ("ArrowLeft", go);
+			s.ArrowWithTarget = Audio ("ArrowFlyWithTarget", go);
+			s.ArrowWithoutTarget = Audio ("ArrowFlyWithoutTarget", go);
+			s.GirlFall = Audio ("GirlFall", go);
+		});
+	}
+
+	static void Menu ()
+	{
+		RenderSettings.skybox = new Material ("MenuSky");
+		var camera = Go ("Main Camera", tag: "MainCamera");
+		Add<Camera> (camera);
+		Add<RotateSkyBox> (camera);
+
+		var loading = Go ("LoadingCanvas");
+		Add<LoadBar> (loading, l => { l.LoadingTime = 3; l.LoadingBar = Add<Image> (Go ("LoadingBar", loading)); l.Percent = Label ("Percent", loading); });
+		Add<GameStartup> (Go ("GameStartup"), g => {
+			g.LaunchAdUnitId = "ca-app-pub-0000000000000000/0000000001";
+			g.NoAdsPlayerPreference = "AppleShooterGirlNoAds";
+			g.LoadingCanvas = loading;
+		});
+		Add<BannerAds> (Go ("BannerAds"));
+		Sound ();
+		var music = Go ("FirstScene");
+		Add<FirstScene> (music, f => f.First_BGM = Audio ("BGM", music).gameObject);
+
+		var background = Go ("BackgroundCanvas");
+		Add<CircularMotion> (Go ("Background", background));
+		var bgEnviron = Go ("BGEnviron");
+		var canvas = Go ("Canvas");
+		var menu = Go ("MenuPanel", canvas);
+		Add<Animator> (menu, a => a.enabled = false);
+		var board = Animated ("Board", menu);
+		Animated ("Start", menu);
+		var settings = Animated ("Settings", menu);
+		Add<Button> (settings);
+		var diamonds = Label ("Diamonds", menu);
+		Add<UITextGradient> (diamonds.gameObject, g => { g.m_angle = 90; g.m_color1 = new Color (1, 1, 0); g.m_color2 = new Color (1, 0, 0); });
+		var noAds = Go ("NoAdsButton", menu);
+		Go ("Noads", menu);
+		var unlockAll = Go ("UnlockAllLevels", menu);
+		var logo = Go ("logo", menu);
+
+		var exit = Go ("ExitPanel", canvas, false);
+		var playNow = Go ("PlayNow", exit);
+		var promo = Go ("CrossPromotion", exit, tag: "gamequit");
+		var content = Go ("Content", promo);
+		var loadingIcon = Go ("Loading", promo);
+		var exitNoAds = Go ("ExitNoAds", exit);
+		var button = Engine.Prefab (() => {
+			var b = Go ("GameButton", tag: "prototype");
+			Add<Button> (b);
+			Add<Image> (Go ("Icon", b));
+			Add<Text> (Go ("Name", b));
+			return b;
+		});
+		string[] packages = { "com.jaltedex.cookinggame", "com.jaltedex.unblockthief", "com.jaltedex.archery", "com.jaltedex.racing",
+			"com.jaltedex.puzzle", "com.jaltedex.bubble", "com.jaltedex.parking", "com.jaltedex.runner" };
+		Add<CrossPromotionNew> (promo, c => {
+			c.button = button; c.content = content; c.loading = loadingIcon; c.noAdsButton = exitNoAds;
+			c.GameImages = packages.Select (p => new Sprite { name = p }).ToArray ();
+			c.textfiles = packages.Select (p => p.Substring (14)).ToArray ();
+			c.ANDROID_JSON_URL = PromotionUrl;
+		});
+
+		var modes = Go ("ModePanel", canvas, false);
+		var arcadeText = Go ("ArcadeText", modes);
+		var timeText = Go ("TimeText", modes);
+		var envs = Go ("Environ_Selection", canvas, false);
+		Animated ("BackButton", envs);
+		var help = Go ("HelpPanel", canvas, false);
+		var purchase = Go ("PurchasePanel", canvas, false);
+		var rateUs = Go ("RateusPanel", canvas, false);
+
+		Add<MainScript> (Go ("MainScript"), m => {
+			m.Board = board; m.MenuPanel = menu; m.ExitPanel = exit; m.ModePanel = modes; m.EnvPanel = envs;
+			m.HelpPanel = help; m.PurchasePanel = purchase; m.totaldaimonds = diamonds.gameObject; m.SettingButton = settings;
+			m.noAdsButton = noAds; m.unlockAllLevelsButton = unlockAll; m.BGEnviron = bgEnviron; m.BackgroundCanvas = background;
+			m.PlaynowImage = playNow; m.logo = logo; m.RateusPanel = rateUs;
+		});
+		Add<ManageModes> (Go ("ManageModes"), m => {
+			m.ArcadeTextPanel = arcadeText; m.TimeTextPanel = timeText; m.ModeSelPanel = modes; m.EnvSelPanel = envs; m.BackgroundCanvas = background;
+		});
+		EnvManager (Go ("Environments", active: false), unlockAll);
+		Add<LevelPageBack> (Go ("LevelPageBack"), l => { l.MenuPanel = menu; l.Environ_Selection = envs; l.BackgroundCanvas = background; });
+		Add<InApp_NoAds> (Go ("InApp_NoAds"));
+		Add<FacebookAndTwitter> (Go ("FacebookAndTwitter"));
+	}
+
+	// ManageEnvs with the four environments and their level lists, under the given parent.
+	static ManageEnvs EnvManager (GameObject parent, GameObject unlockAll, GameObject[] lists = null)
+	{
+		lists ??= Enumerable.Range (1, 4).Select (i => Go ("Env" + i + "LevelList", parent)).ToArray ();
+		var envs = Enumerable.Range (1, 4).Select (i => Go ("Env" + i, parent)).ToArray ();
+		return Add<ManageEnvs> (Go ("ManageEnvs"), m => {
+			m.Env1 = envs [0]; m.Env2 = envs [1]; m.Env3 = envs [2]; m.Env4 = envs [3];
+			m.Env1LevelList = lists [0]; m.Env2LevelList = lists [1]; m.Env3LevelList = lists [2]; m.Env4LevelList = lists [3];
+			m.changeSkyBox = Skies ();
+			m.UnlockAllButton = unlockAll;
+		});
+	}
+
+	static void LevelLists ()
+	{
+		Add<Camera> (Go ("Main Camera", tag: "MainCamera"));
+		var levels = Go ("Levels");
+		var lists = Enumerable.Range (1, 4).Select (i => Animated ("Env" + i + "LevelList", levels)).ToArray ();
+		var buttons = Enumerable.Range (1, 40).Select (n => Add<Button> (Go ("Level" + n, lists [(n - 1) / 10]))).ToArray ();
+		Add<levelmanager> (levels, l => l.LevelButtons = buttons);
+		EnvManager (Go ("World"), Go ("UnlockAll", levels), lists);
+		Add<InApp_NoAds> (Go ("InApp_NoAds"));
+	}
+
+	static void Game ()
+	{
+		var fps = Go ("FPSController");
+		var character = Go ("FirstPersonCharacter", fps, tag: "MainCamera");
+		var camera = Add<Camera> (character);
+		var body = Add<BoxCollider> (character);
+		Add<MoveCamera> (character);
+		var bow = Go ("Bow", character);
+		Add<RaycastShootComplete> (bow);
+		Add<RayViewerComplete> (bow);
+		var player = Go ("Player", bow);
+		Go ("Snow", character, false);
+		var fpsCanvas = Go ("Canvas", fps);
+		Go ("Pause", fpsCanvas);
+
+		var canvas = Go ("Canvas");
+		var details = Animated ("Details", canvas);
+		var arcade = Go ("Arcade", details);
+		Label ("Arrows", arcade);
+		var time = Go ("Time", details);
+		var playTime = Label ("PlayTime", time);
+		Label ("Targets", Go ("Target", details));
+		var pointer = Go ("TargetPointer", canvas);
+		var namesake = Go ("NamesakeArrow", canvas);
+		var pressAndHold = Go ("PressAndHold", canvas, false);
+		var pause = Go ("PausePanel", canvas, false);
+		var retry = Go ("RetryPanel", canvas, false);
+		var failed = Label ("LevelFailedText", retry);
+		var cont = Animated ("Continuebg", canvas, false);
+		var text2 = Go ("Text2", cont);
+		var text10 = Go ("Text10", cont);
+		var diamondContinue = Label ("DiamondContinue", cont);
+		var watchVideo = Animated ("WatchVideo", cont);
+		var shop = Go ("PurchaseShop", canvas, false);
+		var lowGems = Go ("LowGemPopup", canvas, false);
+		var complete = Go ("LevelCompletionPanel", canvas, false);
+		var levelUp = Label ("LevelUpText", complete);
+		var rateUs = Go ("RateusPanel", canvas, false);
+		var rate = Go ("RatePanel", canvas, false);
+		var diamondText = Label ("DiamondText", canvas);
+		var total = Label ("TotalDiamonds", canvas);
+		Go ("NoAdsButton", canvas);
+		var scroll = Go ("GameOver_ScrollView");
+		var gameOver = Go ("Gameover", scroll);
+		Go ("Won", gameOver, false);
+		Go ("Fail", gameOver, false);
+		Label ("GameOverText", gameOver);
+		Label ("DiamondText", gameOver);
+		var environ4 = Go ("Environ4", active: false);
+
+		var arrow = Engine.Prefab (() => {
+			var a = Go ("Arrow");
+			Add<Rigidbody> (a);
+			var hold = Go ("ObjHoldMac", a);
+			var collider = Add<BoxCollider> (Go ("Collider", a));
+			collider.transform.localScale = new Vector3 (0.1f, 0.1f, 0.1f);
+			Add<Arrow> (a, s => { s.flyTime = 2; s.childCollider = collider; s.ObjHoldMac = hold; });
+			return a;
+		});
+		Add<Bow> (character, b => {
+			b.changeSkyBox = Skies (); b.origin = body; b.arrow = arrow; b.TargetPointer = pointer; b.namesakeArrow = namesake;
+			b.GameDetails = details; b.ArcadeBoard = arcade; b.TimeBoard = time; b.LevelCompletionPanel = complete;
+			b.PausePanel = pause; b.RetryPanel = retry; b.continuepanel = cont; b.Text2 = text2; b.Text10 = text10;
+			b.PurchaseShop = shop; b.lowgempopup = lowGems; b.diamondtext = diamondText; b.diamondcontinue = diamondContinue;
+			b.totladiamondvalue = total; b.PlayTimeText = playTime; b.maxPower = 3000; b.powerIncreaseRate = 100;
+			b.Environ4 = environ4; b.LevelUpText = levelUp; b.LevelFailedText = failed; b.Player = player;
+			b.PressAndHoldButton = pressAndHold; b.RateusPanel = rateUs; b.RatePanel = rate; b.WatchVideo = watchVideo;
+			b.GameOver_ScrollView = scroll; b.cam = camera;
+		});
+		Add<GameAdds> (Go ("GameAdds"));
+		Add<GameButtons> (Go ("GameButtons"));
+		Add<OnlyForPrefabs> (Go ("OnlyForPrefabs"));
+		Add<InApp_NoAds> (Go ("InApp_NoAds"));
+		Sound ();
+		Add<BannerAds> (Go ("BannerAds"));
+	}
+
+	static void Prefabs ()
+	{
+		Level (1, new Vector3 (-20.75f, 2.51f, 13.04f), 95f, 2);
+		Level (3, new Vector3 (-23.8f, 2.12f, 21.4f), 55.926f, 4);
+	}
+
+	// A level the example plays: its friend 10 m in front of the player, an apple on her head and the
+	// others 6 degrees apart beside it, all at the height of the player's eyes.
+	static void Level (int number, Vector3 eye, float yaw, int apples)
+	{
+		Vector3 Ahead (float degrees) => eye + Quaternion.Euler (0, yaw + degrees, 0) * new Vector3 (0, 0, 10);
+		Engine.prefabs ["Level" + number] = Engine.Prefab (() => {
+			var level = Go ("Level" + number);
+			var friend = Go ("Britney", level);
+			friend.transform.position = Ahead (0) + new Vector3 (0, -1.2f, 0);
+			friend.transform.localScale = new Vector3 (0.5f, 1.8f, 0.5f);
+			Add<Animator> (friend);
+			Add<CapsuleCollider> (friend);
+			Add<KilledFriend> (friend, k => k.Hero = friend);
+			for (int i = 0; i < apples; i++)
+			{
+				var apple = Go ("Apple" + (i + 1), level, tag: "Player");
+				apple.transform.position = Ahead (6 * ((i + 1) / 2) * (i % 2 == 1 ? 1 : -1));
+				apple.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
+				Add<Rigidbody> (apple, r => r.isKinematic = true);
+				Add<BoxCollider> (apple);
+				Add<SplitApple> (apple);
+			}
+			return level;
+		});
+	}
+}
