@@ -11,11 +11,13 @@ public static class Scenes
 	/// <summary>The cross promotion's game list: a server on this machine.</summary>
 	public const string PromotionUrl = "http://127.0.0.1:8765/gamepromotion.JSON";
 
-	/// <summary>Starts afresh with the prefs of this file (none: in memory), builds scene 0 and runs a second.</summary>
-	public static void Start (string prefsFile = null)
+	/// <summary>Starts afresh with the prefs of this file (none: in memory), builds scene 0 and runs a
+	/// second; before, when given, sets the device up first.</summary>
+	public static void Start (string prefsFile = null, Action before = null)
 	{
 		Engine.Reset ();
 		if (prefsFile != null) PlayerPrefs.UseFile (prefsFile);
+		before?.Invoke ();
 		Engine.scenes [0] = Menu;
 		Engine.scenes [1] = LevelLists;
 		Engine.scenes [2] = Game;
