@@ -15,7 +15,7 @@ public static class Commands
 		float F (int i) => float.Parse (w [i], CultureInfo.InvariantCulture);
 		switch (w [0])
 		{
-			case "call": Call (w [1], w [2], w.Length > 3 ? int.Parse (w [3]) : (int?)null); Engine.Frame (); break;
+			case "call": Engine.Frame (() => Call (w [1], w [2], w.Length > 3 ? int.Parse (w [3]) : (int?)null)); break;
 			case "key": Input.SetKeyDown (Enum.Parse<KeyCode> (w [1])); Engine.Frame (); break;
 			case "press": Input.SetMouse (true); Engine.Frame (); break;
 			case "release": Input.SetMouse (false); Engine.Frame (); break;

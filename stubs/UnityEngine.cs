@@ -303,8 +303,11 @@ namespace UnityEngine
 			foreach (var r in roots.Skip (first).ToArray ()) Activate (r);
 		}
 
-		public static void Frame ()
+		/// <summary>Runs one frame; input, when given, is handled after the Start calls, before the Updates.</summary>
+		public static void Frame (Action input = null)
 		{
+			// A frame takes real time, as on the device, so that the threads the scripts start run on.
+			Thread.Sleep (1);
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Coroutine[] started;
@@ -314,6 +317,7 @@ namespace UnityEngine
 			Physics.Step (Time.deltaTime);
 			var live = behaviours.Where (b => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy && b.gameObject.live).ToArray ();
 			foreach (var b in live.Where (b => !b.started)) { b.started = true; Send (b, "Start"); }
+			if (input != null) Guard ("input", input);
 			foreach (var b in live) if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send (b, "Update");
 			foreach (var co in coroutines.ToArray ())
 			{
