@@ -10,7 +10,7 @@ using Xunit;
 
 static class Play
 {
-	public const string Bow = "FPSController/FirstPersonCharacter";
+	public const string BowObject = "FPSController/FirstPersonCharacter";
 
 	public static void Start (Action before = null) => Scenes.Start (null, before);
 	public static void Do (params string[] acts) { foreach (var a in acts) Commands.Do (a); }
