@@ -1,0 +1,259 @@
+// Jobs 1 to 3 and 14 to 16: the launch ad, the banner, the interstitial, purchases, the cross
+// promotion and the social and rating links.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
+using GoogleMobileAds.Api;
+using Prime31;
+using SkiaSharp;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Play;
+
+public class ServicesTests
+{
+	static void SlowAds () => AdRequest.AnswerSeconds = 1.5f;
+
+	[Fact]
+	public void LaunchAdIsShownOnceItLoadsBehindTheLoadingCanvas ()
+	{
+		Start (SlowAds);
+		Assert.Contains ("shown", Show ("LoadingCanvas"));
+		Do ("wait 0.6");
+		Assert.True (Printed ("interstitial shown"));
+		Assert.Contains ("hidden", Show ("LoadingCanvas"));
+		Assert.Equal (GameStartup.State.Completed, GameStartup.instance.launchAdState);
+		Do ("call MainScript GameStart", "call ManageModes ModeSelection 1", "call ManageEnvs SelectedEnv 1", "call ManageEnvs Back", "wait 2");
+		Assert.Equal (1, Count ("interstitial loaded"));
+		Assert.Contains ("hidden", Show ("LoadingCanvas"));
+		NoExceptions ();
+	}
+
+	[Theory]
+	[InlineData (false, 0)]
+	[InlineData (true, 1)]
+	public void OfflineOrWithNoAdsTheCanvasGoesAtOnceAndNothingIsAsked (bool online, int noAds)
+	{
+		Start (() => {
+			if (!online) Application.internetReachability = NetworkReachability.NotReachable;
+			PlayerPrefs.SetInt ("AppleShooterGirlNoAds", noAds);
+		});
+		Assert.Contains ("hidden", Show ("LoadingCanvas"));
+		Assert.False (Printed ("interstitial"));
+	}
+
+	[Fact]
+	public void AFailedRequestClosesTheCanvas ()
+	{
+		Start (SlowAds);
+		Do ("offline", "wait 0.6");
+		Assert.True (Printed ("interstitial failed to load"));
+		Assert.Contains ("hidden", Show ("LoadingCanvas"));
+		Assert.Equal (GameStartup.State.Failed, GameStartup.instance.launchAdState);
+	}
+
+	[Fact]
+	public void PausedWhileRequestingDropsTheRequestAndAsksAgainOnReturn ()
+	{
+		Start (SlowAds);
+		Do ("pause");
+		Assert.Contains ("hidden", Show ("LoadingCanvas"));
+		Do ("wait 1");
+		Assert.False (Printed ("interstitial loaded"));
+		Do ("resume");
+		Assert.Contains ("shown", Show ("LoadingCanvas"));
+		Do ("wait 1.6");
+		Assert.Equal (1, Count ("interstitial shown"));
+		NoExceptions ();
+	}
+
+	[Fact]
+	public void TheTimeoutClosesTheCanvas ()
+	{
+		Start (() => AdRequest.AnswerSeconds = 30);
+		Do ("wait 13.9");
+		Assert.Contains ("shown", Show ("LoadingCanvas"));
+		Do ("wait 0.2");
+		Assert.Contains ("hidden", Show ("LoadingCanvas"));
+		Do ("wait 16");
+		Assert.False (Printed ("interstitial loaded"));
+		NoExceptions ();
+	}
+
+	[Fact]
+	public void BannerShowsAtTheBottomUnlessAdsWereBoughtAndGoesWithItsScene ()
+	{
+		Start ();
+		Assert.True (Printed ("banner shown at Bottom"));
+		Do ("call ManageEnvs SelectedEnv 1");
+		Assert.True (Printed ("banner removed"));
+		Start (() => PlayerPrefs.SetInt ("AppleShooterGirlNoAds", 1));
+		Do ("wait 1");
+		Assert.False (Printed ("banner"));
+	}
+
+	[Fact]
+	public void InterstitialBetweenLevelsIsLeftOutOnceAdsAreBought ()
+	{
+		Level (1);
+		int ads = Count ("interstitial shown");
+		Shoot ("drag 0 -5", 2);
+		Assert.Equal (ads + 1, Count ("interstitial shown"));
+		PlayerPrefs.SetInt ("AppleShooterGirlNoAds", 1);
+		Do ("call GameButtons Retry", "wait 1");
+		Shoot ("drag 0 -5", 2);
+		Assert.Equal (ads + 1, Count ("interstitial shown"));
+	}
+
+	[Fact]
+	public void TheStoreAnswersUnpaidSoAPurchaseGrantsNothing ()
+	{
+		Start ();
+		Assert.True (Printed ("billing: set up: billing is not available"));
+		Do ("call MainScript AddDiamonds", "call InApp_NoAds buy100gems", "call MainScript NoAds", "wait 0.1");
+		Assert.True (Printed ("purchase of com.jaltedex.appleshootergirlnew.100diamonds failed"));
+		Assert.True (Printed ("purchase of com.jaltedex.appleshootergirlnew.noads failed"));
+		Assert.Equal (5, Pref ("diamond"));
+		Assert.Equal (0, Pref ("AppleShooterGirlNoAds"));
+	}
+
+	[Fact]
+	public void NoAdsBoughtInTheMenuHidesItsButtonsAndStopsTheAds ()
+	{
+		Start ();
+		Bought ("noads");
+		Assert.Equal (1, Pref ("AppleShooterGirlNoAds"));
+		Assert.Contains ("hidden", Show ("Canvas/MenuPanel/NoAdsButton"));
+		Do ("key Escape");
+		Assert.Contains ("hidden", Show ("Canvas/ExitPanel/ExitNoAds"));
+		Do ("call ManageEnvs SelectedEnv 1", "wait 1");
+		Assert.Equal (1, Count ("banner shown"));
+		NoExceptions ();
+	}
+
+	[Theory]
+	[InlineData ("5diamonds", 5)]
+	[InlineData ("100diamonds", 100)]
+	public void DiamondsBoughtAddToTheCountAndItsText (string product, int diamonds)
+	{
+		Start ();
+		Bought (product);
+		Assert.Equal ("Canvas/MenuPanel/Diamonds: shown \"" + (5 + diamonds) + "\"", Show ("Canvas/MenuPanel/Diamonds"));
+		Level (1);
+		Do ("call InApp_NoAds InitializeKey", "call InApp_NoAds buy15gems", "wait 0.1");
+		Bought (product);
+		Assert.Equal (5 + diamonds, Pref ("diamond"));
+		Assert.Equal ((5 + diamonds).ToString (), Bow.BowInstance.diamondtext.text);
+		Assert.True (Bow.BowInstance.psuccess);
+		NoExceptions ();
+	}
+
+	[Fact]
+	public void PricesAreKeptWhenTheStoreListsThem ()
+	{
+		Start ();
+		Store ("queryInventorySucceededEvent", new List<GooglePurchase> (), new List<GoogleSkuInfo> {
+			new GoogleSkuInfo { productId = "com.jaltedex.appleshootergirlnew.noads", price = "$0.99" },
+			new GoogleSkuInfo { productId = "com.jaltedex.appleshootergirlnew.unlockalllevels", price = "$2.99" } });
+		Assert.Equal ("$0.99", PlayerPrefs.GetString ("APPLECoinsLocalizedPriceFor_NoAds"));
+		Assert.Equal ("$2.99", PlayerPrefs.GetString ("APPLEDiamondsLocalizedPriceFor_unlock"));
+		Assert.Equal (1, Pref ("ProductPriceInitializedStatus"));
+	}
+
+	static byte[] WebPIcon ()
+	{
+		using var bitmap = new SKBitmap (16, 12);
+		bitmap.Erase (SKColors.Red);
+		return SKImage.FromBitmap (bitmap).Encode (SKEncodedImageFormat.Webp, 80).ToArray ();
+	}
+
+	// Serves the game list and its icons on this machine while the test runs.
+	static HttpListener Serve (string url, string json)
+	{
+		var server = new HttpListener ();
+		server.Prefixes.Add (url);
+		server.Start ();
+		var icon = WebPIcon ();
+		Task.Run (() => {
+			while (server.IsListening)
+			{
+				try {
+					var c = server.GetContext ();
+					var body = c.Request.Url.AbsolutePath.EndsWith (".webp") ? icon : System.Text.Encoding.UTF8.GetBytes (json);
+					c.Response.OutputStream.Write (body);
+					c.Response.Close ();
+				} catch (Exception) { }
+			}
+		});
+		return server;
+	}
+
+	[Fact]
+	public void OnlineTheListMakesButtonsForGamesNotInstalled ()
+	{
+		const string url = "http://127.0.0.1:8766/";
+		string Entry (string name) => $"{{\"app_name\":\"{name}\",\"app_package\":\"com.other.{name}\",\"icon_url\":\"{url}{name}.webp\"}}";
+		using var server = Serve (url, $"{{\"game_quit_games\":[{Entry ("bird")},{Entry ("cars")},{Entry ("golf")}],\"game_over_games\":[{Entry ("chess")}]}}");
+		Start (() => AndroidJavaObject.installedPackages.Add ("com.other.cars"));
+		GameObject.Find ("Canvas/ExitPanel/CrossPromotion").GetComponent<CrossPromotionNew> ().ANDROID_JSON_URL = url + "list.JSON";
+		Do ("key Escape");
+		var clock = Stopwatch.StartNew ();
+		while (clock.ElapsedMilliseconds < 20000 && GameObject.FindGameObjectsWithTag ("prototype").Length < 2) Do ("wait 0.1");
+		System.Threading.Thread.Sleep (500);
+		Do ("wait 0.1");
+		var buttons = GameObject.FindGameObjectsWithTag ("prototype");
+		Assert.Equal (new [] { "bird", "golf" }, buttons.Select (b => b.transform.GetChild (1).GetComponent<Text> ().text).OrderBy (n => n));
+		Assert.Equal (16, buttons [0].transform.GetChild (0).GetComponent<Image> ().sprite.texture.width);
+		Assert.Equal (2, GameObject.Find ("Canvas/ExitPanel/CrossPromotion/Content").transform.childCount);
+		buttons.First (b => b.transform.GetChild (1).GetComponent<Text> ().text == "golf").GetComponent<Button> ().onClick.Invoke ();
+		Assert.Equal ("market://details?id=com.other.golf", Application.lastURL);
+		NoExceptions ();
+	}
+
+	[Fact]
+	public void OfflineTheEightBundledGamesAreShown ()
+	{
+		Start (() => Application.internetReachability = NetworkReachability.NotReachable);
+		Do ("key Escape");
+		var buttons = GameObject.FindGameObjectsWithTag ("prototype");
+		Assert.Equal (8, buttons.Length);
+		Assert.Contains ("hidden", Show ("Canvas/ExitPanel/CrossPromotion/Loading"));
+		buttons [1].GetComponent<Button> ().onClick.Invoke ();
+		Assert.Equal ("market://details?id=com.jaltedex.unblockthief", Application.lastURL);
+		Do ("key Escape", "key Escape");
+		Assert.Equal (8, GameObject.FindGameObjectsWithTag ("prototype").Length);
+		Do ("call Canvas/ExitPanel/CrossPromotion NoAds", "wait 0.1");
+		Assert.True (Printed ("purchase of com.jaltedex.appleshootergirlnew.noads failed"));
+	}
+
+	[Fact]
+	public void QuitApplicationEndsTheProgram ()
+	{
+		var start = new ProcessStartInfo ("dotnet", Path.Combine (AppContext.BaseDirectory, "example.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true };
+		using var example = Process.Start (start);
+		example.StandardInput.WriteLine ("offline");
+		example.StandardInput.WriteLine ("key Escape");
+		example.StandardInput.WriteLine ("call Canvas/ExitPanel/CrossPromotion QuitApplication");
+		Assert.True (example.WaitForExit (30000));
+		Assert.Contains ("quit", example.StandardOutput.ReadToEnd ());
+	}
+
+	[Theory]
+	[InlineData (true, "twitter://user?user_id=100000000000000002", "fb://page/100000000000001")]
+	[InlineData (false, "http://www.telvovex.example/go/twitter_games", "https://www.facebook.com/Jaltedex-popular-games-100000000000001/")]
+	public void SocialButtonsOpenTheAppWhenInstalledElseTheWebPage (bool installed, string twitter, string facebook)
+	{
+		Start (() => { if (installed) AndroidJavaObject.installedPackages.AddRange (new [] { "com.twitter.android", "com.facebook.katana" }); });
+		Do ("call FacebookAndTwitter Twitter");
+		Assert.Equal (twitter, Application.lastURL);
+		Do ("call FacebookAndTwitter FacebookLike");
+		Assert.Equal (facebook, Application.lastURL);
+		Do ("call FacebookAndTwitter rateusbutton");
+		Assert.Equal ("https://play.google.com/store/apps/details?id=com.jaltedex.unblockthief&hl=en", Application.lastURL);
+	}
+}
