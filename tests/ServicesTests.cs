@@ -231,16 +231,35 @@ public class ServicesTests
 		Assert.True (Printed ("purchase of com.jaltedex.appleshootergirlnew.noads failed"));
 	}
 
+	static string RunExample (string input, string prefs = "")
+	{
+		var start = new ProcessStartInfo ("dotnet", Path.Combine (AppContext.BaseDirectory, "example.dll") + " " + prefs) { RedirectStandardInput = true, RedirectStandardOutput = true };
+		using var example = Process.Start (start);
+		example.StandardInput.Write (input);
+		example.StandardInput.Close ();
+		Assert.True (example.WaitForExit (60000));
+		return example.StandardOutput.ReadToEnd ();
+	}
+
+	[Fact]
+	public void TheExampleGoesFromTheMenuIntoLevelOneAndBackAndKeepsTheProgress ()
+	{
+		var prefs = Path.GetTempFileName ();
+		var output = RunExample ("call MainScript GameStart\ncall ManageModes ModeSelection 1\ncall ManageEnvs SelectedEnv 1\n"
+			+ "call Levels/Env1LevelList/Level1 SelectLevel 1\npress\nwait 1\nrelease\nwait 2\nshow Canvas/Details/Target/Targets\ncall GameButtons Home\n", prefs);
+		Assert.Contains ("scene 2 loaded", output);
+		Assert.Contains ("Targets : 1", output);
+		Assert.DoesNotContain ("Exception", output);
+		Assert.Contains ("SelectedLevelIndex = 1", RunExample ("pref SelectedLevelIndex\n", prefs));
+		File.Delete (prefs);
+	}
+
 	[Fact]
 	public void QuitApplicationEndsTheProgram ()
 	{
-		var start = new ProcessStartInfo ("dotnet", Path.Combine (AppContext.BaseDirectory, "example.dll")) { RedirectStandardInput = true, RedirectStandardOutput = true };
-		using var example = Process.Start (start);
-		example.StandardInput.WriteLine ("offline");
-		example.StandardInput.WriteLine ("key Escape");
-		example.StandardInput.WriteLine ("call Canvas/ExitPanel/CrossPromotion QuitApplication");
-		Assert.True (example.WaitForExit (30000));
-		Assert.Contains ("quit", example.StandardOutput.ReadToEnd ());
+		var output = RunExample ("offline\nkey Escape\ncall Canvas/ExitPanel/CrossPromotion QuitApplication\nshow Canvas\n");
+		Assert.Contains ("quit", output);
+		Assert.DoesNotContain ("Canvas: shown", output);
 	}
 
 	[Theory]
