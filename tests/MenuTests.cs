@@ -49,6 +49,8 @@ public class MenuTests
 		Assert.Contains ("hidden", Show ("Canvas/HelpPanel"));
 		Do ("call MainScript Rateit", "key Escape", "key Escape");
 		Assert.Contains ("hidden", Show ("Canvas/RateusPanel"));
+		Do ("call MainScript AddDiamonds", "key Escape");
+		Assert.Contains ("hidden", Show ("Canvas/PurchasePanel"));
 		Do ("call MainScript GameStart", "call ManageModes ModeSelection 1", "key Escape");
 		Assert.Contains ("shown", Show ("Canvas/ModePanel"));
 		Do ("key Escape");

@@ -32,6 +32,20 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void TheAnimatedGirlStopsWhileTheArrowFliesAndMovesAgainAfter ()
+	{
+		Level (1, 3, ("unlocklevels", 3));
+		var girl = GameObject.Find ("Level3(Clone)/Britney").GetComponent<Animator> ();
+		Assert.Equal ("UpDown", girl.state);
+		Assert.Equal (4, Pref ("SplitApple"));
+		Do ("press", "wait 0.5", "drag 0 20", "release");
+		Assert.False (girl.enabled);
+		Do ("wait 2.1");
+		Assert.True (girl.enabled);
+		NoExceptions ();
+	}
+
+	[Fact]
 	public void ATapShorterThanAFifthOfASecondFiresNothing ()
 	{
 		Level (1);

@@ -193,25 +193,29 @@ public class ServicesTests
 		return server;
 	}
 
-	[Fact]
-	public void OnlineTheListMakesButtonsForGamesNotInstalled ()
+	[Theory]
+	[InlineData ("gamequit", "bird golf")]
+	[InlineData ("gameover", "chess")]
+	public void OnlineTheListMakesButtonsForGamesNotInstalled (string tag, string games)
 	{
 		const string url = "http://127.0.0.1:8766/";
 		string Entry (string name) => $"{{\"app_name\":\"{name}\",\"app_package\":\"com.other.{name}\",\"icon_url\":\"{url}{name}.webp\"}}";
 		using var server = Serve (url, $"{{\"game_quit_games\":[{Entry ("bird")},{Entry ("cars")},{Entry ("golf")}],\"game_over_games\":[{Entry ("chess")}]}}");
 		Start (() => AndroidJavaObject.installedPackages.Add ("com.other.cars"));
-		GameObject.Find ("Canvas/ExitPanel/CrossPromotion").GetComponent<CrossPromotionNew> ().ANDROID_JSON_URL = url + "list.JSON";
+		var promotion = GameObject.Find ("Canvas/ExitPanel/CrossPromotion");
+		promotion.tag = tag;
+		promotion.GetComponent<CrossPromotionNew> ().ANDROID_JSON_URL = url + "list.JSON";
 		Do ("key Escape");
 		var clock = Stopwatch.StartNew ();
-		while (clock.ElapsedMilliseconds < 20000 && GameObject.FindGameObjectsWithTag ("prototype").Length < 2) Do ("wait 0.1");
+		while (clock.ElapsedMilliseconds < 20000 && GameObject.FindGameObjectsWithTag ("prototype").Length < games.Split (' ').Length) Do ("wait 0.1");
 		System.Threading.Thread.Sleep (500);
 		Do ("wait 0.1");
 		var buttons = GameObject.FindGameObjectsWithTag ("prototype");
-		Assert.Equal (new [] { "bird", "golf" }, buttons.Select (b => b.transform.GetChild (1).GetComponent<Text> ().text).OrderBy (n => n));
+		Assert.Equal (games, string.Join (" ", buttons.Select (b => b.transform.GetChild (1).GetComponent<Text> ().text).OrderBy (n => n)));
 		Assert.Equal (16, buttons [0].transform.GetChild (0).GetComponent<Image> ().sprite.texture.width);
-		Assert.Equal (2, GameObject.Find ("Canvas/ExitPanel/CrossPromotion/Content").transform.childCount);
-		buttons.First (b => b.transform.GetChild (1).GetComponent<Text> ().text == "golf").GetComponent<Button> ().onClick.Invoke ();
-		Assert.Equal ("market://details?id=com.other.golf", Application.lastURL);
+		Assert.Equal (buttons.Length, GameObject.Find ("Canvas/ExitPanel/CrossPromotion/Content").transform.childCount);
+		buttons.Last ().GetComponent<Button> ().onClick.Invoke ();
+		Assert.Equal ("market://details?id=com.other." + buttons.Last ().transform.GetChild (1).GetComponent<Text> ().text, Application.lastURL);
 		NoExceptions ();
 	}
 
