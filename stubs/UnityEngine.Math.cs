@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public override string ToString () => $"({x:F2}, {y:F2})";
 	}
 
 	public struct Vector3
@@ -24,18 +23,13 @@ namespace UnityEngine
 		public Vector3 normalized => magnitude > 0 ? this / magnitude : zero;
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
-		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
 		public static Vector3 operator * (Vector3 a, float d) => new Vector3 (a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator * (float d, Vector3 a) => a * d;
 		public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { t = Mathf.Clamp (t, 0, 1); return a + (b - a) * t; }
 		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y, 0);
 		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
-		public float this [int i] {
-			get => i == 0 ? x : i == 1 ? y : z;
-			set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
-		}
-		public override string ToString () => $"({x:F2}, {y:F2}, {z:F2})";
+		public float this [int i] => i == 0 ? x : i == 1 ? y : z;
 	}
 
 	public struct Quaternion

@@ -11,13 +11,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+	public enum RigidbodyConstraints { None }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public float mass = 1;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 		public RigidbodyConstraints constraints;
 
 		public void AddRelativeForce (Vector3 force) => velocity += transform.rotation * force / mass * Engine.FrameStep;
@@ -42,8 +42,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -54,10 +52,10 @@ namespace UnityEngine
 		static HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)> ();
 		static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)> ();
 
-		public static void IgnoreCollision (Collider a, Collider b, bool ignore = true)
+		public static void IgnoreCollision (Collider a, Collider b)
 		{
-			if (ignore) { ignored.Add ((a, b)); ignored.Add ((b, a)); }
-			else { ignored.Remove ((a, b)); ignored.Remove ((b, a)); }
+			ignored.Add ((a, b));
+			ignored.Add ((b, a));
 		}
 
 		// Where the segment from p along d first enters the box (0..1), or -1.
@@ -85,7 +83,7 @@ namespace UnityEngine
 			foreach (var c in colliders.Where (c => c.Live && !Inside (origin, c)))
 			{
 				float t = Enter (origin, d, c.center, c.half);
-				if (t >= 0 && t < best) { best = t; hit = new RaycastHit { collider = c, distance = t * maxDistance, point = origin + d * t }; }
+				if (t >= 0 && t < best) { best = t; hit = new RaycastHit { collider = c }; }
 			}
 			return best <= 1;
 		}
@@ -97,7 +95,7 @@ namespace UnityEngine
 			contacts.RemoveWhere (p => !p.Item1.Live || !p.Item2.Live || Enter (p.Item1.center, Vector3.zero, p.Item2.center, p.Item2.half + p.Item1.half + new Vector3 (0.01f, 0.01f, 0.01f)) != 0);
 			foreach (var body in bodies.Where (b => !b.isKinematic && b.gameObject.activeInHierarchy && b.gameObject.live).ToArray ())
 			{
-				if (body.useGravity) body.velocity += gravity * dt;
+				body.velocity += gravity * dt;
 				var move = body.velocity * dt;
 				float best = 1;
 				Collider mine = null, theirs = null;

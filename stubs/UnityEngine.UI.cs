@@ -29,7 +29,6 @@ namespace UnityEngine.UI
 {
 	public class Graphic : MonoBehaviour
 	{
-		public Color color = Color.white;
 		public RectTransform rectTransform = new RectTransform ();
 	}
 

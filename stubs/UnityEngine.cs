@@ -121,7 +121,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public T GetComponent<T> () where T : class => gameObject.GetComponent<T> ();
 		public T GetComponentInParent<T> () where T : class => gameObject.GetComponentInParent<T> ();
 	}

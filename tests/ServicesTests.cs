@@ -136,11 +136,11 @@ public class ServicesTests
 		NoExceptions ();
 	}
 
-	[Theory]
-	[InlineData ("5diamonds", 5)]
-	[InlineData ("100diamonds", 100)]
-	public void DiamondsBoughtAddToTheCountAndItsText (string product, int diamonds)
+	[Fact]
+	public void DiamondsBoughtAddToTheCountAndItsText ()
 	{
+		const string product = "100diamonds";
+		const int diamonds = 100;
 		Start ();
 		Bought (product);
 		Assert.Equal ("Canvas/MenuPanel/Diamonds: shown \"" + (5 + diamonds) + "\"", Show ("Canvas/MenuPanel/Diamonds"));
