@@ -16,6 +16,7 @@ public static class Commands
 		switch (w [0])
 		{
 			case "call": Engine.Frame (() => Call (w [1], w [2], w.Length > 3 ? int.Parse (w [3]) : (int?)null)); break;
+			case "click": Engine.Frame (() => Click (w [1])); break;
 			case "key": Input.SetKeyDown (Enum.Parse<KeyCode> (w [1])); Engine.Frame (); break;
 			case "press": Input.SetMouse (true); Engine.Frame (); break;
 			case "release": Input.SetMouse (false); Engine.Frame (); break;
@@ -47,6 +48,16 @@ public static class Commands
 				return;
 			}
 		Engine.Print (path + ": no method " + method);
+	}
+
+	/// <summary>A tap on the object's Button: its onClick listeners.</summary>
+	static void Click (string path)
+	{
+		var go = GameObject.Find (path);
+		if (go == null || !go.activeInHierarchy) Engine.Print (path + ": not on screen");
+		else if (go.GetComponent<Button> () is not Button b) Engine.Print (path + ": no button");
+		else if (!b.interactable) Engine.Print (path + ": not interactable");
+		else b.onClick.Invoke ();
 	}
 
 	public static string Show (string path)

@@ -113,7 +113,7 @@ public static class Scenes
 		Add<CrossPromotionNew> (promo, c => {
 			c.button = button; c.content = content; c.loading = loadingIcon; c.noAdsButton = exitNoAds;
 			c.GameImages = packages.Select (p => new Sprite { name = p }).ToArray ();
-			c.textfiles = packages.Select (p => p.Substring (14)).ToArray ();
+			c.textfiles = packages.Select (p => p.Substring (13)).ToArray ();
 			c.ANDROID_JSON_URL = PromotionUrl;
 		});
 

@@ -41,8 +41,8 @@ namespace UnityEngine
 		public Texture2D texture {
 			get {
 				if (bytes.Length == 0) return new Texture2D (8, 8);
-				using (var bitmap = SkiaSharp.SKBitmap.Decode (bytes))
-					return bitmap == null ? new Texture2D (8, 8) : new Texture2D (bitmap.Width, bitmap.Height);
+				using (var codec = SkiaSharp.SKCodec.Create (new SkiaSharp.SKMemoryStream (bytes)))
+					return codec == null ? new Texture2D (8, 8) : new Texture2D (codec.Info.Width, codec.Info.Height);
 			}
 		}
 

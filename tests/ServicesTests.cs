@@ -194,13 +194,13 @@ public class ServicesTests
 	}
 
 	[Theory]
-	[InlineData ("gamequit", "bird golf")]
+	[InlineData ("gamequit", "bird golf note")]
 	[InlineData ("gameover", "chess")]
 	public void OnlineTheListMakesButtonsForGamesNotInstalled (string tag, string games)
 	{
 		const string url = "http://127.0.0.1:8766/";
 		string Entry (string name) => $"{{\"app_name\":\"{name}\",\"app_package\":\"com.other.{name}\",\"icon_url\":\"{url}{name}.webp\"}}";
-		using var server = Serve (url, $"{{\"game_quit_games\":[{Entry ("bird")},{Entry ("cars")},{Entry ("golf")}],\"game_over_games\":[{Entry ("chess")}]}}");
+		using var server = Serve (url, $"{{\"game_quit_games\":[{Entry ("bird")},{Entry ("cars")},{Entry ("golf")},{Entry ("note").Replace (".webp", ".txt")}],\"game_over_games\":[{Entry ("chess")}]}}");
 		Start (() => AndroidJavaObject.installedPackages.Add ("com.other.cars"));
 		var promotion = GameObject.Find ("Canvas/ExitPanel/CrossPromotion");
 		promotion.tag = tag;
@@ -212,10 +212,12 @@ public class ServicesTests
 		Do ("wait 0.1");
 		var buttons = GameObject.FindGameObjectsWithTag ("prototype");
 		Assert.Equal (games, string.Join (" ", buttons.Select (b => b.transform.GetChild (1).GetComponent<Text> ().text).OrderBy (n => n)));
-		Assert.Equal (16, buttons [0].transform.GetChild (0).GetComponent<Image> ().sprite.texture.width);
+		var icons = buttons.Select (b => b.transform.GetChild (0).GetComponent<Image> ().sprite).ToArray ();
+		Assert.Equal (16, icons.First (i => i != null).texture.width);
+		Assert.Equal (tag == "gamequit", icons.Contains (null));
 		Assert.Equal (buttons.Length, GameObject.Find ("Canvas/ExitPanel/CrossPromotion/Content").transform.childCount);
-		buttons.Last ().GetComponent<Button> ().onClick.Invoke ();
-		Assert.Equal ("market://details?id=com.other." + buttons.Last ().transform.GetChild (1).GetComponent<Text> ().text, Application.lastURL);
+		Do ("click Canvas/ExitPanel/CrossPromotion/Content/GameButton(Clone)");
+		Assert.Equal ("market://details?id=com.other." + Show ("Canvas/ExitPanel/CrossPromotion/Content/GameButton(Clone)/Name").Split ('"') [1], Application.lastURL);
 		NoExceptions ();
 	}
 
@@ -229,6 +231,7 @@ public class ServicesTests
 		Assert.Contains ("hidden", Show ("Canvas/ExitPanel/CrossPromotion/Loading"));
 		buttons [1].GetComponent<Button> ().onClick.Invoke ();
 		Assert.Equal ("market://details?id=com.jaltedex.unblockthief", Application.lastURL);
+		Assert.Equal ("unblockthief", buttons [1].transform.GetChild (1).GetComponent<Text> ().text);
 		Do ("key Escape", "key Escape");
 		Assert.Equal (8, GameObject.FindGameObjectsWithTag ("prototype").Length);
 		Do ("call Canvas/ExitPanel/CrossPromotion NoAds", "wait 0.1");
