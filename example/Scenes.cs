@@ -242,17 +242,58 @@ public static class Scenes
 		Add<BannerAds> (Go ("BannerAds"));
 	}
 
+	// Each level where Bow puts the player (eye, yaw), with as many apples as Bow counts for it and
+	// the parts Bow finds in it by path: animated ones (Animator) and rotating ones (RotateObject).
 	static void Prefabs ()
 	{
 		Level (1, new Vector3 (-20.75f, 2.51f, 13.04f), 95f, 2);
+		Level (2, new Vector3 (-11.31f, 2.29f, -2.18f), 116.115f, 3);
 		Level (3, new Vector3 (-23.8f, 2.12f, 21.4f), 55.926f, 4);
+		Level (4, new Vector3 (-1.56f, 2.02f, -1.53f), 159.379f, 4, "Cube");
+		Level (5, new Vector3 (12.2f, 2.47f, 1.63f), 159.379f, 5, "Britney/UniCycle", "SeeSawBig/Arm01");
+		Level (6, new Vector3 (7f, 1.7f, 49.4f), 175.783f, 6, "GameObject/Lev6");
+		Level (7, new Vector3 (-11.49f, 2.11f, -30.32f), 63.919f, 3, "", "Table");
+		Level (8, new Vector3 (-5.4f, 1.71f, 18.68f), -0.582f, 6, "Britney1 Britney2 Britney2/UniCycle");
+		Level (9, new Vector3 (-3f, 1.86f, 29.1f), 147.172f, 3, "GameObject/Vehicle");
+		Level (10, new Vector3 (-18.26f, 2.08f, -0.72f), 88.28201f, 8, "Britney1 Britney1/UniCycle Britney2");
+		Level (11, new Vector3 (30f, 1.5f, -8f), -90f, 9, "SlidingShelf Britney/UniCycle Britney1 Britney1/UniCycle");
+		Level (12, new Vector3 (30f, 1.5f, -8f), -90f, 7, "SlidingOnAir/AirVeh Barrels", "SeeSawBig/Arm01");
+		Level (13, new Vector3 (30f, 1.5f, -8f), -74.5f, 11, "GameObject/Lev6", "Capsule/Sphere");
+		Level (14, new Vector3 (30f, 2f, -14f), -90f, 11, "DroneIn/drone5");
+		Level (15, new Vector3 (30f, 2f, -12f), -90f, 20, "Britney1 SetIn/set1");
+		Level (16, new Vector3 (37f, 1.5f, -8f), -90f, 13, "Ladder/Traincart02 ShelfStand01/DoorOnly02 SlidingShelf1 SlidingShelf2");
+		Level (17, new Vector3 (37f, 2.2f, -10f), -98f, 14, "SlidingOnAir/AirVeh RotatingCylinder RotatingCylinder1 GameObject/RestChair GameObject/RestChair/Britney Britney/UniCycle", "RotatingCylinder/CircularPlatform01 RotatingCylinder1/CircularPlatform01");
+		Level (18, new Vector3 (37f, 2.2f, -5f), -90f, 14, "Table/Britney SeeSawSmall/Arm01 Para/Parachuterl GameObject/Vehicle", "Table");
+		Level (19, new Vector3 (37f, 2.2f, -12f), -90f, 17, "WeighMachine WeighMachine/Wheel/Hanger/Britney1 WeighMachine/Wheel/Hanger/Britney2", "Rotate1 RotateCylinder");
+		Level (20, new Vector3 (37f, 2f, -12f), -90f, 14, "GameObject/Lev6");
+		Level (21, new Vector3 (-40f, 1.6f, 4f), 35f, 9, "Ladder/Traincart02 Ladder1/Traincart02 Ladder2/Traincart02");
+		Level (22, new Vector3 (-36f, 1.6f, 11.5f), 62.8f, 8, "SeeSawSmall/Arm01");
+		Level (23, new Vector3 (-38f, 1.6f, -10f), -13.5f, 10, "GameObject/Vehicle GameObject1/Vehicle WeighMachine WeighMachine/Wheel/Hanger/Britney1 WeighMachine/Wheel/Hanger/Britney2");
+		Level (24, new Vector3 (-50.3f, 1.6f, 19.7f), 70f, 12, "ChairHolder/RestChair Para/Parachuterl ChairHolder/RestChair/Britney", "Sphere SeeSawBig/Arm01 SeeSawBig/Arm02");
+		Level (25, new Vector3 (-49.4f, 1.6f, 23.3f), -160f, 15, "GameObject/drone5 CylinderForCharacter/RotatingCylinder/CircularPlatform/Britney CylinderForCharacter/RotatingCylinder/CircularPlatform/Britney1 CylinderForCharacter/RotatingCylinder/CircularPlatform/Britney2", "CylinderForCharacter/RotatingCylinder/CircularPlatform");
+		Level (26, new Vector3 (-50.7f, 1.6f, -9.3f), 20.9f, 14, "SlidingOnAir/AirVeh SlidingOnAir/AirVeh/Rotate Ladder/Traincart02 Ladder1/Traincart02", "SlidingOnAir/AirVeh/Rotate/CircularPlatform01");
+		Level (27, new Vector3 (-50.8f, 1.6f, -9.2f), 20.9f, 21, "Baloons Britney/UniCycle Britney1 Britney1/UniCycle", "Table/Sphere");
+		Level (28, new Vector3 (-30f, 1.6f, 24.5f), 120f, 20, "SwingChair/ChairBase ShelfStand01/DoorOnly02 ShelfStand02/DoorOnly02 SwingChair/ChairBase/Britney1 SwingChair/ChairBase/Britney2");
+		Level (29, new Vector3 (47f, 1.2f, -42.6f), -57.42f, 19, "DoorShelf1/DoorOnly1/Platform1 DoorShelf1/DoorOnly1/Platform2 DoorShelf1/DoorOnly1/Platform3 DoorShelf2/DoorOnly1/Platform1 DoorShelf2/DoorOnly1/Platform2 DoorShelf2/DoorOnly1/Platform3 DoorShelf3/DoorOnly1/Platform1 DoorShelf3/DoorOnly1/Platform2 DoorShelf3/DoorOnly1/Platform3 Britney/UniCycle", "Rotate1");
+		Level (30, new Vector3 (-46.9f, 1.5f, 7.6f), -308f, 14, "GameObject/Parachuterl SlidingShelf01 SlidingShelf02", "SeeSawBig/Arm01 SeeSawBig/Arm02 Sphere");
+		Level (31, new Vector3 (-18f, 1.2f, 35.7f), -223.3f, 16, "DroneIn/Drone01 Britney1 Britney2", "Capsule/Sphere");
+		Level (32, new Vector3 (-35f, 1.2f, 4.5f), 45f, 20, "SeeSawSmall/Arm01 Baloons", "RotateCylinder");
+		Level (33, new Vector3 (-24.5f, 1.2f, 20f), 117f, 17, "SeeSawSmall/Arm01 Cubes Britney1 Britney2 Britney2/UniCycle", "RotatingCylinder/CircularPlatform01");
+		Level (34, new Vector3 (-40f, 1.6f, 15.3f), 189.5f, 21, "SlidingOnAir/AirVeh GameObject/Vehicle Barrels", "Sphere SeeSawBig/Arm01 SeeSawBig/Arm02 Capsule/Sphere");
+		Level (35, new Vector3 (-32.5f, 2f, 4.5f), -150f, 20, "Britney/UniCycle GameObject/drone5 SeeSawBig/Arm02", "SeeSawBig/Arm01");
+		Level (36, new Vector3 (-35f, 1.6f, 27.2f), 90f, 23, "DoorShelf1/DoorOnly1/Platform1 DoorShelf1/DoorOnly1/Platform2 DoorShelf1/DoorOnly1/Platform3 ShelfStand01/DoorOnly02 GameObject/RestChair GameObject/RestChair/ChairBase01/Britney", "Rotate1 Rotate2");
+		Level (37, new Vector3 (-37.5f, 1.6f, 30f), 90f, 23, "DroneIn/Drone01 Barrels", "Cylinder/RotatingCylinder02/CircularPlatform01 SeeSawBig1/Arm01 SeeSawBig1/Arm02 SeeSawBig2/Arm01 SeeSawBig2/Arm02");
+		Level (38, new Vector3 (-35f, 1.6f, 9.5f), 55f, 24, "DroneIn/drone5 Barrels SlidingOnAir/AirVeh SlidingOnAir/AirVeh/Rotate", "Table/Sphere");
+		Level (39, new Vector3 (-36.5f, 1.8f, -11.7f), -4.23f, 21, "SetIn/set1 Cubes GameObject/GameObject GameObject/GameObject/Britney");
+		Level (40, new Vector3 (-40f, 1.5f, 9f), 54f, 29, "Baloons Ladder1/Traincart01 Ladder2/Traincart01 GameObject/drone5", "SeeSawBig/Arm01 SeeSawBig/Arm02 SeeSawBig1/Arm01 SeeSawBig1/Arm02");
 	}
 
 	// A level the example plays: its friend 10 m in front of the player, an apple on her head and the
-	// others 6 degrees apart beside it, all at the height of the player's eyes.
-	static void Level (int number, Vector3 eye, float yaw, int apples)
+	// others 6 degrees apart beside it, all at the height of the player's eyes, in rows of nine
+	// 6 degrees one above the other.
+	static void Level (int number, Vector3 eye, float yaw, int apples, string animated = "", string rotating = "")
 	{
-		Vector3 Ahead (float degrees) => eye + Quaternion.Euler (0, yaw + degrees, 0) * new Vector3 (0, 0, 10);
+		Vector3 Ahead (float degrees, int row = 0) => eye + Quaternion.Euler (-6 * row, yaw + degrees, 0) * new Vector3 (0, 0, 10);
 		Engine.prefabs ["Level" + number] = Engine.Prefab (() => {
 			var level = Go ("Level" + number);
 			var friend = Go ("Britney", level);
@@ -264,11 +305,19 @@ public static class Scenes
 			for (int i = 0; i < apples; i++)
 			{
 				var apple = Go ("Apple" + (i + 1), level, tag: "Player");
-				apple.transform.position = Ahead (6 * ((i + 1) / 2) * (i % 2 == 1 ? 1 : -1));
+				int column = i % 9;
+				apple.transform.position = Ahead (6 * ((column + 1) / 2) * (column % 2 == 1 ? 1 : -1), i / 9);
 				apple.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
 				Add<Rigidbody> (apple, r => r.isKinematic = true);
 				Add<BoxCollider> (apple);
 				Add<SplitApple> (apple);
+			}
+			foreach (var path in (animated + " " + rotating).Split (' ', StringSplitOptions.RemoveEmptyEntries))
+			{
+				var part = path.Split ('/').Aggregate (level, (parent, name) =>
+					Enumerable.Range (0, parent.transform.childCount).Select (c => parent.transform.GetChild (c).gameObject).FirstOrDefault (c => c.name == name) ?? Go (name, parent));
+				if (rotating.Split (' ').Contains (path)) Add<RotateObject> (part);
+				else if (part.GetComponent<Animator> () == null) Add<Animator> (part);
 			}
 			return level;
 		});

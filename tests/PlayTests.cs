@@ -91,6 +91,24 @@ public class PlayTests
 	}
 
 	[Fact]
+	public void EveryLevelStartsWithItsApplesAndALaterOneIsWonByHittingThem ()
+	{
+		for (int level = 1; level <= 40; level++)
+		{
+			Level (1, level, ("unlocklevels", 40));
+			Assert.Equal (Pref ("SplitApple"), GameObject.FindGameObjectsWithTag ("Player").Length);
+			Assert.Equal ($"Canvas/Details/Target/Targets: shown \"Targets : {Pref ("SplitApple")}\"", Show ("Canvas/Details/Target/Targets"));
+			NoExceptions ();
+		}
+		Level (1, 7, ("unlocklevels", 7));
+		Shoot ();
+		Shoot ("drag 10 0");
+		Shoot ("drag -20 0", 3);
+		Assert.Equal ("Canvas/LevelCompletionPanel/LevelUpText: shown \"Level 7 Completed\"", Show ("Canvas/LevelCompletionPanel/LevelUpText"));
+		Assert.Equal (8, Pref ("unlocklevels"));
+	}
+
+	[Fact]
 	public void WinningAnOlderLevelUnlocksNothingAndGivesNoDiamond ()
 	{
 		Level (1, 1, ("unlocklevels", 3));
