@@ -288,9 +288,9 @@ public static class Scenes
 		Level (40, new Vector3 (-40f, 1.5f, 9f), 54f, 29, "Baloons Ladder1/Traincart01 Ladder2/Traincart01 GameObject/drone5", "SeeSawBig/Arm01 SeeSawBig/Arm02 SeeSawBig1/Arm01 SeeSawBig1/Arm02");
 	}
 
-	// A level the example plays: its friend 10 m in front of the player, an apple on her head and the
-	// others 6 degrees apart beside it, all at the height of the player's eyes, in rows of nine
-	// 6 degrees one above the other.
+	// A level the example plays: its friend 10 m in front of the player, an apple on her head at the
+	// height of the player's eyes and the others 6 degrees apart beside it, nine to a row, each
+	// further row 6 degrees higher.
 	static void Level (int number, Vector3 eye, float yaw, int apples, string animated = "", string rotating = "")
 	{
 		Vector3 Ahead (float degrees, int row = 0) => eye + Quaternion.Euler (-6 * row, yaw + degrees, 0) * new Vector3 (0, 0, 10);
