@@ -35,9 +35,8 @@ public static class Commands
 	/// <summary>A button press: the named public method on the object or the nearest parent that has it.</summary>
 	static void Call (string path, string method, int? arg)
 	{
-		var go = GameObject.Find (path);
-		if (go == null || !go.activeInHierarchy) { Engine.Print (path + ": not on screen"); return; }
-		if (go.GetComponent<Button> () is Button b && !b.interactable) { Engine.Print (path + ": not interactable"); return; }
+		var go = Pressable (path);
+		if (go == null) return;
 		for (var t = go.transform; t != null; t = t.parent)
 			foreach (var c in t.gameObject.GetComponents<MonoBehaviour> ())
 			{
@@ -53,11 +52,20 @@ public static class Commands
 	/// <summary>A tap on the object's Button: its onClick listeners.</summary>
 	static void Click (string path)
 	{
+		var go = Pressable (path);
+		if (go == null) return;
+		if (go.GetComponent<Button> () is Button b) b.onClick.Invoke ();
+		else Engine.Print (path + ": no button");
+	}
+
+	/// <summary>The object, when it is on screen and its button, if any, can be pressed.</summary>
+	static GameObject Pressable (string path)
+	{
 		var go = GameObject.Find (path);
 		if (go == null || !go.activeInHierarchy) Engine.Print (path + ": not on screen");
-		else if (go.GetComponent<Button> () is not Button b) Engine.Print (path + ": no button");
-		else if (!b.interactable) Engine.Print (path + ": not interactable");
-		else b.onClick.Invoke ();
+		else if (go.GetComponent<Button> () is Button b && !b.interactable) Engine.Print (path + ": not interactable");
+		else return go;
+		return null;
 	}
 
 	public static string Show (string path)
