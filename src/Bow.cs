@@ -1850,6 +1850,7 @@ public class Bow : MonoBehaviour
     public void RateNo()
     {
         GameObject.Find("RatePanel").SetActive(false);
+        GameOver_ScrollView.SetActive(true);
     }
 
     public void RateYes()

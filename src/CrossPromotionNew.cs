@@ -1,7 +1,7 @@
 /*
  * Fills a scrolling list with buttons that promote other games, each opening that game's store
  * page when clicked. On enable it destroys the old "prototype"-tagged buttons. When online, it
- * fetches a JSON list on a worker thread; when offline, it builds eight buttons from the bundled
+ * fetches a JSON list in a coroutine; when offline, it builds eight buttons from the bundled
  * sprites and texts. This object's tag picks which JSON array to use, and each entry starts an
  * icon download. A button is added only for packages that have no launch intent on the device.
  * Once the last entry's icon has arrived, the bundled list is shown if no "prototype" object
@@ -42,8 +42,7 @@ public class CrossPromotionNew : MonoBehaviour
 		// Clearing first keeps repeated enables from stacking duplicate buttons.
 		DestroyAll ();
 		if (InternetStatus ()) {
-			thread = new Thread (DownloadJSON);
-			thread.Start ();
+			StartCoroutine (DownloadJSON ());
 		} else {
 			showDefaultGames ();
 		}
@@ -85,21 +84,22 @@ public class CrossPromotionNew : MonoBehaviour
 		}
 	}
 
-	void DownloadJSON ()
+	IEnumerator DownloadJSON ()
 	{
-		try {
-			// The timestamp query makes every request URL unique, for example "?t=1000".
-			WWW www = new WWW (ANDROID_JSON_URL + getUTCTime ());
-			// Polls until the request finishes, and abandons it if reachability reports no
-			// network.
-			while (www != null && !www.isDone) {
-				if (!InternetStatus ()) {
-					www.Dispose ();
-					www = null;
-					break;
-				}
+		// The timestamp query makes every request URL unique, for example "?t=1000".
+		WWW www = new WWW (ANDROID_JSON_URL + getUTCTime ());
+		// Polls once a frame until the request finishes, and abandons it if reachability reports
+		// no network.
+		while (www != null && !www.isDone) {
+			if (!InternetStatus ()) {
+				www.Dispose ();
+				www = null;
+				break;
 			}
-			if (www.error == null) {
+			yield return null;
+		}
+		try {
+			if (www != null && www.error == null) {
 				if (www.isDone == true) {
 					if (www.bytes.Length > 0) {
 						ProcessJSON (www.text);

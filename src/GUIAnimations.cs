@@ -63,7 +63,7 @@ public class GUIAnimations : MonoBehaviour {
 				gameObject.transform.localRotation = Quaternion.Euler(rotateFrom);
 				gameObject.transform.localScale = scaleFrom;
 				iTween.ScaleTo(gameObject, iTween.Hash("scale", scaleTo, "speed",speed, "easetype", "Spring"));
-				iTween.RotateTo(gameObject, iTween.Hash("rotation",rotateTo , "speed",300f, "easetype", "lenear"));
+				iTween.RotateTo(gameObject, iTween.Hash("rotation",rotateTo , "speed",300f, "easetype", "linear"));
 				break;
 
 			case "SelectButton":

@@ -1,7 +1,7 @@
 /*
  * On the first Awake in the app, decides whether to request a launch interstitial. It skips the
  * request and hides the loading canvas when the no-ads preference is 1 or the device is offline.
- * RequestAdmob sets the state to Requesting, starts a thread that runs TimeOut, and wires the ad
+ * RequestAdmob sets the state to Requesting, runs TimeOut, and wires the ad
  * handlers. The first of four events (load, failure, opening or timeout) hides the canvas and
  * stops the timeout. The static flags persist across scenes, so only the first instance ever
  * requests. OnApplicationPause drops a pending request when the app is backgrounded and requests
@@ -69,6 +69,7 @@ public class GameStartup : MonoBehaviour {
 				if (InternetStatus () && PlayerPrefs.GetInt (NoAdsPlayerPreference) != 1) {
 					RequestAdmob ();
 				} else if (!InternetStatus () && LoadingCanvas.activeInHierarchy) {
+					LaunchAdsShownOnce = true;
 					LoadingCanvas.SetActive (false);
 				}
 			}
@@ -175,7 +176,7 @@ public class GameStartup : MonoBehaviour {
 	}
 
 
-	//Called by thread, wait for certain amount of time and hide loading canvas related UI forcely
+	//Called by RequestAdmob, wait for certain amount of time and hide loading canvas related UI forcely
 	public void TimeOut() {
 		// The coroutine is stored so that the handlers can stop this exact instance.
 		coroutine = CloseLoadingCanvasIfDelayExceed ();
@@ -201,9 +202,9 @@ public class GameStartup : MonoBehaviour {
 	public void RequestAdmob(){
 		// Requesting is the only state that OnApplicationPause turns into Interrupted.
 		launchAdState = State.Requesting;
-		// thread on , timeout controlling
+		// timeout controlling, on the main thread (the thread is never started, so IsAlive stays false)
 		thread = new System.Threading.Thread (TimeOut);
-		thread.Start ();
+		TimeOut ();
 
 		// there is no banner ad to load in launch , 1 section for configuration, 2 section request ad
 		string UnitId = LaunchAdUnitId;

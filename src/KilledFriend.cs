@@ -45,7 +45,7 @@ public class KilledFriend : MonoBehaviour
         {
             Bow.BowInstance.RetryPanel.SetActive(true);
             PlayerPrefs.SetInt("RetryPanelIsActiveStatus", 1);
-            if (GameObject.Find("GameOver_ScrollView").activeInHierarchy)
+            if (Bow.BowInstance.GameOver_ScrollView.activeInHierarchy)
             {
                 GameObject.Find("GameOver_ScrollView/Gameover/GameOverText").GetComponent<Text>().text = "Level " + PlayerPrefs.GetInt("SelectedLevelIndex") + " Failed";
                 GameObject.Find("GameOver_ScrollView/Gameover/DiamondText").GetComponent<Text>().text = "Diamonds : " + PlayerPrefs.GetInt("diamond").ToString();

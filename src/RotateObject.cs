@@ -48,7 +48,7 @@ public class RotateObject : MonoBehaviour {
 			transform.position = new Vector3 (Mathf.PingPong (Time.time*5, -80f), transform.position.y, transform.position.z);
 		}
 		if (this.gameObject.name == "Parachute") {
-			transform.position = new Vector3 (transform.position.x, Mathf.PingPong (Time.time*5, -10f), transform.position.z);
+			transform.position = new Vector3 (transform.position.x, Mathf.PingPong (Time.time*5, 10f), transform.position.z);
 			
 		}
 		if (this.gameObject.name == "Parachuterl") {

@@ -196,20 +196,20 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
-			var co = new Coroutine { owner = this, routine = routine };
+			// As in the engine, only the main thread may start one: elsewhere the call fails and is printed.
 			if (Thread.CurrentThread.ManagedThreadId != Engine.mainThread)
-				lock (Engine.threadStarts) Engine.threadStarts.Add (co);
-			else
 			{
-				Engine.coroutines.Add (co);
-				Engine.Step (co);
+				Engine.Print ("Exception in StartCoroutine: it can only be called from the main thread");
+				return null;
 			}
+			var co = new Coroutine { owner = this, routine = routine };
+			Engine.coroutines.Add (co);
+			Engine.Step (co);
 			return co;
 		}
 
 		public void StopCoroutine (IEnumerator routine)
 		{
-			lock (Engine.threadStarts) Engine.threadStarts.RemoveAll (c => c.routine == routine);
 			Engine.coroutines.RemoveAll (c => c.routine == routine);
 		}
 	}
@@ -246,7 +246,6 @@ namespace UnityEngine
 		public static bool quit;
 		internal static List<Object> destroyQueue = new List<Object> ();
 		internal static List<Coroutine> coroutines = new List<Coroutine> ();
-		internal static List<Coroutine> threadStarts = new List<Coroutine> ();
 		internal static List<(float at, Action act)> later = new List<(float, Action)> ();
 		internal static int mainThread;
 		internal static int activeScene = -1, pendingScene = -1;
@@ -306,13 +305,10 @@ namespace UnityEngine
 		/// <summary>Runs one frame; input, when given, is handled after the Start calls, before the Updates.</summary>
 		public static void Frame (Action input = null)
 		{
-			// A frame takes real time, as on the device, so that the threads the scripts start run on.
+			// A frame takes real time, as on the device, so that downloads arrive while the game runs.
 			Thread.Sleep (1);
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Coroutine[] started;
-			lock (threadStarts) { started = threadStarts.ToArray (); threadStarts.Clear (); }
-			foreach (var co in started) if (co.owner.gameObject.live) co.owner.StartCoroutine (co.routine);
 			foreach (var l in later.Where (l => l.at <= Time.time).ToArray ()) { later.Remove (l); Guard ("answer", l.act); }
 			Physics.Step (Time.deltaTime);
 			var live = behaviours.Where (b => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy && b.gameObject.live).ToArray ();

@@ -129,6 +129,9 @@ public class PlayTests
 		Assert.Contains ("hidden", Show ("GameOver_ScrollView"));
 		Do ("call " + BowObject + " RateYes");
 		Assert.Equal ("market://details?id=com.jaltedex.appleshootergirl", Application.lastURL);
+		Do ("call " + BowObject + " RateNo");
+		Assert.Contains ("hidden", Show ("Canvas/RatePanel"));
+		Assert.Contains ("shown", Show ("GameOver_ScrollView"));
 		Do ("call GameButtons Retry", "wait 0.5");
 		Shoot ();
 		Shoot ("drag 10 0", 3);
@@ -197,6 +200,14 @@ public class PlayTests
 		Assert.Contains ("shown", Show ("Canvas/RetryPanel"));
 		Assert.Equal ("GameOver_ScrollView/Gameover/GameOverText: shown \"Level 1 Failed\"", Show ("GameOver_ScrollView/Gameover/GameOverText"));
 		Assert.Equal ("GameOver_ScrollView/Gameover/DiamondText: shown \"Diamonds : 5\"", Show ("GameOver_ScrollView/Gameover/DiamondText"));
+		NoExceptions ();
+		// A scene that holds the game-over list hidden: the level fails all the same, and the interstitial comes.
+		Level (1);
+		GameObject.Find ("GameOver_ScrollView").SetActive (false);
+		int ads = Count ("interstitial shown");
+		Shoot ("drag 0 -5", 2);
+		Assert.Contains ("shown", Show ("Canvas/RetryPanel"));
+		Assert.Equal (ads + 1, Count ("interstitial shown"));
 		NoExceptions ();
 	}
 

@@ -81,6 +81,10 @@ public class SceneryTests
 		Assert.Equal (30, door.localEulerAngles.y, 0);
 		Assert.Equal (360 - 1000 % 360, 360 - wheel.localEulerAngles.z, 0);
 		Assert.NotEqual (0, parachute.position.y);
+		Assert.InRange (parachute.position.y, 0, 10);
+		float y = parachute.position.y;
+		Do ("wait 0.5");
+		Assert.NotEqual (y, parachute.position.y);
 	}
 
 	[Fact]

@@ -44,7 +44,10 @@ public class ServicesTests
 			PlayerPrefs.SetInt ("AppleShooterGirlNoAds", noAds);
 		});
 		Assert.Contains ("hidden", Show ("LoadingCanvas"));
+		Do ("pause", "online", "resume", "wait 2");
+		Assert.Contains ("hidden", Show ("LoadingCanvas"));
 		Assert.False (Printed ("interstitial"));
+		NoExceptions ();
 	}
 
 	[Fact]
