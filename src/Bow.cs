@@ -238,7 +238,7 @@ public class Bow : MonoBehaviour
         {
             power += powerIncreaseRate;
 
-            CountTouch += Time.deltaTime*1;
+            CountTouch += Time.deltaTime;
 
             if (power > maxPower)
                 power = maxPower;
@@ -320,7 +320,7 @@ public class Bow : MonoBehaviour
             }
             else if (PlayerPrefs.GetInt("SplitApple") != 0)
             {
-                if (((int)GamePlayTime).ToString() == "0" && PlayerPrefs.GetInt("GameCompleteStatus") == 0  && PlayerPrefs.GetInt("isArrowFlyingInGame")==0)
+                if ((int)GamePlayTime == 0 && PlayerPrefs.GetInt("GameCompleteStatus") == 0  && PlayerPrefs.GetInt("isArrowFlyingInGame")==0)
                 {
                     PlayerPrefs.SetInt("GameCompleteStatus", 1);
 
@@ -719,7 +719,7 @@ public class Bow : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("SelectedModeNo") == 2)
                 {
-                    if (((int)GamePlayTime).ToString() != "0")
+                    if ((int)GamePlayTime != 0)
                     {
                         Sound.Instance.ArrowLeft();
                         TargetPointer.SetActive(false);
@@ -745,7 +745,7 @@ public class Bow : MonoBehaviour
         Vector3 position = transform.position;
         Quaternion rotation = transform.rotation;
 
-        GameObject realArrow = Instantiate(arrow, position, rotation) as GameObject;
+        GameObject realArrow = Instantiate(arrow, position, rotation);
         Arrow realArrowScript = realArrow.GetComponent<Arrow>();
         Physics.IgnoreCollision(origin, realArrowScript.childCollider);
 

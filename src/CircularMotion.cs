@@ -6,7 +6,7 @@ using UnityEngine;
 public class CircularMotion : MonoBehaviour {
 
 	private float angle;
-	private float speed = (float)Mathf.PI/2.5f;
+	private float speed = Mathf.PI/2.5f;
 	private float radius = 5f;
 	
 	void Start () {

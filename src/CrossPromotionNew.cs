@@ -70,14 +70,14 @@ public class CrossPromotionNew : MonoBehaviour
 		loading.SetActive (false);
 		// Needs at least eight entries in both GameImages and textfiles, or indexing throws.
 		for (int i = 0; i < 8; i++) {
-			GameObject go = Instantiate (button) as GameObject;
+			GameObject go = Instantiate (button);
 			go.transform.SetParent (content.transform);
 			go.transform.localScale = new Vector3 (1f, 1f, 1f);
 			go.gameObject.transform.GetChild (0).GetComponent<Image> ().sprite = GameImages [i];
 			go.gameObject.transform.GetChild (1).GetComponent<Text> ().text = textfiles [i];
 			// The sprite's name serves as the store package id, and the per-iteration local gives
 			// each listener its own value.
-			string package = GameImages [i].name.ToString ();
+			string package = GameImages [i].name;
 			go.GetComponent<Button> ().onClick.AddListener (() => {
 				OnClick (package);
 			});
@@ -154,7 +154,7 @@ public class CrossPromotionNew : MonoBehaviour
 							}
 							if (IsAppInstalled (package) == false) {
 								s = ConvertToWebP (www.bytes);
-								GameObject go = Instantiate (button) as GameObject;
+								GameObject go = Instantiate (button);
 								go.transform.GetChild (0).GetComponent<Image> ().sprite = s;
 								go.transform.GetChild (1).GetComponent<Text> ().text = name;
 								go.transform.SetParent (content.transform);
@@ -201,7 +201,7 @@ public class CrossPromotionNew : MonoBehaviour
 				if (error == Error.Success) {
 					// The sprite covers the whole texture, with its pivot at the bottom-left
 					// corner.
-					logoAvatar = Sprite.Create (texture, new UnityEngine.Rect (0f, 0f, (float)texture.width, (float)texture.height), new Vector2 (0f, 0f));
+					logoAvatar = Sprite.Create (texture, new UnityEngine.Rect (0f, 0f, texture.width, texture.height), new Vector2 (0f, 0f));
 				} else {
 					Debug.LogError ("Webp Load Error : " + error.ToString ());
 				}
