@@ -742,10 +742,7 @@ public class Bow : MonoBehaviour
     {
         namesakeArrow.SetActive(false);
 
-        Vector3 position = transform.position;
-        Quaternion rotation = transform.rotation;
-
-        GameObject realArrow = Instantiate(arrow, position, rotation);
+        GameObject realArrow = Instantiate(arrow, transform.position, transform.rotation);
         Arrow realArrowScript = realArrow.GetComponent<Arrow>();
         Physics.IgnoreCollision(origin, realArrowScript.childCollider);
 

@@ -29,9 +29,7 @@ public class GameAdds : MonoBehaviour {
 
     public void RequestInterstitial()
     {
-        string adUnitId = INTERSTITIAL_ID;
-
-        interstitial = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(INTERSTITIAL_ID);
 
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();

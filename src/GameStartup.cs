@@ -206,11 +206,10 @@ public class GameStartup : MonoBehaviour {
 		thread = new System.Threading.Thread (TimeOut);
 		TimeOut ();
 
-		// there is no banner ad to load in launch , 1 section for configuration, 2 section request ad
-		string UnitId = LaunchAdUnitId;
+		// there is no banner ad to load in launch
 		// A new ad object is made for each request; the handlers, the pause path and the timeout
 		// destroy it.
-		interstitial = new InterstitialAd( UnitId );
+		interstitial = new InterstitialAd( LaunchAdUnitId );
 		interstitial.OnAdLoaded += HandleOnAdLoaded;
 		interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoad;
 		interstitial.OnAdOpening += HandleOnAdOpened;
