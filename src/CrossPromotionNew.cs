@@ -30,7 +30,7 @@ public class CrossPromotionNew : MonoBehaviour
 	/// <summary>
 	/// Shared by all icon coroutines; each overwrites it before building its button.
 	/// </summary>
-	Sprite s;
+	Sprite icon;
 	public string ANDROID_JSON_URL = "https://promo.example/games/android/crosspromotion/newpromotion/gamepromotion.JSON";
 	string IOS_JSON_URL = "https://promo.example/games/ios/crosspromotion/newpromotion/gamepromotion.JSON";
 	public GameObject noAdsButton;
@@ -153,9 +153,9 @@ public class CrossPromotionNew : MonoBehaviour
 								loading.SetActive (false);
 							}
 							if (IsAppInstalled (package) == false) {
-								s = ConvertToWebP (www.bytes);
+								icon = ConvertToWebP (www.bytes);
 								GameObject go = Instantiate (button);
-								go.transform.GetChild (0).GetComponent<Image> ().sprite = s;
+								go.transform.GetChild (0).GetComponent<Image> ().sprite = icon;
 								go.transform.GetChild (1).GetComponent<Text> ().text = name;
 								go.transform.SetParent (content.transform);
 								go.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -163,8 +163,8 @@ public class CrossPromotionNew : MonoBehaviour
 									OnClick (package);
 								});
 								go = null;
-								if (s == null) {
-									Debug.Log ("the s of package is NULLLL    " + package);
+								if (icon == null) {
+									Debug.Log ("the icon of package is NULLLL    " + package);
 								}
 							}
 							// This check runs only in the coroutine for the final index (i == 4

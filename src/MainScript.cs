@@ -26,8 +26,6 @@ public class MainScript : MonoBehaviour {
 
 	public GameObject RateusPanel;
 
-	public MainScript(){}
-
 	void Awake(){
 		mainInstance = this;
 	}
@@ -110,14 +108,14 @@ public class MainScript : MonoBehaviour {
 		Sound.Instance.ButtonClickSound ();
 
 		if (SettingsOpen) {
-			StartCoroutine (WaitUnitlClose ());
+			StartCoroutine (WaitUntilClose ());
 		} else {
 			MenuPanel.SetActive (false);
 			ModePanel.SetActive (true);
 		}
 	}
 
-	IEnumerator WaitUnitlClose() {
+	IEnumerator WaitUntilClose() {
 		StartCoroutine (CloseSettings ());
 		yield return new WaitForSeconds (0.5f);
 		MenuPanel.SetActive (false);
